@@ -19,7 +19,7 @@ namespace Xamarin.UITest.Integration.NUnit2
 			}
 			catch (DocoptInputErrorException)
 			{
-				Console.WriteLine ("Usage: my_program <assembly-file> [ --include=<nunit-category> | --exclude=<nunit-category> | --fixture=<fixture> ] ...");
+				Console.WriteLine (NUnitAnalysisArgs.Usage);
 			}
 		}
 	}
