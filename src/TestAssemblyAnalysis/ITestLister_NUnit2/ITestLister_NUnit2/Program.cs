@@ -11,10 +11,10 @@ namespace Xamarin.UITest.Integration.NUnit2
 		{
 			try
 			{
-				var docopt = new NUnitAnalysisArgs(args);
+				var arguments = new NUnitAnalysisArgs(args);
 
 				var finder = new NUnit2TestFinder();
-				var all = finder.Find(args[0], docopt.Fixtures, docopt.IncludedCategories, docopt.ExcludedCategories);
+				var all = finder.Find(args[0], arguments.Fixtures, arguments.IncludedCategories, arguments.ExcludedCategories);
 				Console.WriteLine(JsonConvert.SerializeObject(all, Formatting.Indented));
 			}
 			catch (DocoptInputErrorException)
